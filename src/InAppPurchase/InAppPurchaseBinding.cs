@@ -184,6 +184,8 @@ namespace InAppPurchase
 		/// </summary>
 		public static void Connect_RequestRestore (string _callbackObjName)
 		{
+			// On Android the owned purchases come back from the inventory query.
+			Connect_RequestGetInventory(_callbackObjName);
 		}
 		
 		/// <summary>
@@ -271,6 +273,18 @@ namespace InAppPurchase
 		/// </summary>
 		public static void Connect_ReceiptVerify(string _callbackObjName, string _base64ReceiptData)
 		{
+			// 呼び出し用のクラスとデータを生成
+			AndroidJavaClass jc = new AndroidJavaClass(ANDROID_UNITY_PLAYER_NAME);
+			AndroidJavaObject context = jc.GetStatic<AndroidJavaObject>(ANDROID_ACTIVITY_NAME);
+			
+			// スレッドを切り替えて呼び出し
+			context.Call(ANDROID_PLUGIN_CALL_PROCESS,
+				new AndroidJavaRunnable( () => {
+						AndroidJavaClass _jc		= new AndroidJavaClass(ANDROID_PLUGIN_JAVA_NAME);
+						// The connector checks the receipt against the purchases the billing service holds.
+						_jc.CallStatic("ReceiptVerify", context, _callbackObjName, _base64ReceiptData);
+					}
+				));
 		}
 		
 		/// <summary>
@@ -286,6 +300,8 @@ namespace InAppPurchase
 		/// </summary>
 		public static void Connect_ReceiptVerifyTest(string _callbackObjName, string _base64ReceiptData)
 		{
+			// Google Play has no separate test server for receipts, so this is the normal check.
+			Connect_ReceiptVerify(_callbackObjName, _base64ReceiptData);
 		}
 	}
 }
