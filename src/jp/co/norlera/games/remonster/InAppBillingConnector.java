@@ -46,15 +46,10 @@ public class InAppBillingConnector {
 
     public static void RequestTransactionFinish(Context context, String callbackObjName, String productId,
             boolean isManage, int finishType) throws JSONException {
-        String purchaseToken = null;
-        for (String purchaseData : InAppBillingService.getPurchases()) {
-            JSONObject purchase = new JSONObject(purchaseData);
-            if (purchase.getString("productId").equals(productId)) {
-                purchaseToken = purchase.getString("purchaseToken");
-            }
-        }
+        JSONObject purchase = ownedPurchase("productId", productId);
         // Consuming a managed product lets the user buy it again.
-        boolean result = purchaseToken != null && (!isManage || InAppBillingService.consume(purchaseToken));
+        boolean result = purchase != null
+                && (!isManage || InAppBillingService.consume(purchase.getString("purchaseToken")));
         reply(callbackObjName, "RequestTransactionFinish", result, "productId", productId, "finishType", finishType);
     }
 
@@ -73,13 +68,22 @@ public class InAppBillingConnector {
         try {
             String purchaseToken = new JSONObject(new String(Base64.decode(base64ReceiptData, Base64.DEFAULT),
                     StandardCharsets.UTF_8)).getString("purchaseToken");
-            for (String purchaseData : InAppBillingService.getPurchases()) {
-                held |= new JSONObject(purchaseData).getString("purchaseToken").equals(purchaseToken);
-            }
+            held = ownedPurchase("purchaseToken", purchaseToken) != null;
         } catch (IllegalArgumentException | JSONException e) {
             // Not base64, or not purchase data: no purchase is held for it.
         }
         reply(callbackObjName, "ReceiptVerify", held);
+    }
+
+    /** The owned purchase whose field name holds value, or null. */
+    private static JSONObject ownedPurchase(String name, String value) throws JSONException {
+        for (String purchaseData : InAppBillingService.getPurchases()) {
+            JSONObject purchase = new JSONObject(purchaseData);
+            if (purchase.getString(name).equals(value)) {
+                return purchase;
+            }
+        }
+        return null;
     }
 
     /** Whether signature signs json under the public key from setup, as Google Play signs purchase data. */
